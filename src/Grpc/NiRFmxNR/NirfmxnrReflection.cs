@@ -12,10 +12,9 @@ namespace NationalInstruments.Grpc.NiRFmxNR {
 
     #region Descriptor
     /// <summary>
-    /// Only the file descriptor built from nirfmxnr.proto belongs here; no code in this file
-    /// assigns it, so it stays null unless set elsewhere in the partial class.
+    /// The file descriptor that the generated code builds from niRFmxNR.proto.
     /// </summary>
-    private static pbr::FileDescriptor descriptor;
+    private static pbr::FileDescriptor descriptor = NiRFmxNRReflection.Descriptor;
     /// <summary>
     /// Callers resolve message and service definitions through this descriptor.
     /// </summary>
