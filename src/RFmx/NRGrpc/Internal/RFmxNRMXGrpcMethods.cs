@@ -26,7 +26,7 @@ namespace NationalInstruments.RFmx.NRGrpc.Internal
             return response.Status;
         }
 
-        internal static int GetAttributeU32(RFmxInstrMXGrpcSessionInfo sessionInfo, string selectorString, int attributeID, out sbyte attrVal)
+        internal static int GetAttributeU32(RFmxInstrMXGrpcSessionInfo sessionInfo, string selectorString, int attributeID, out uint attrVal)
         {
             GetAttributeU32Response response = sessionInfo.GrpcConnection.GetClient<NiRFmxNR.NiRFmxNRClient>().GetAttributeU32(new GetAttributeU32Request()
             {
@@ -34,9 +34,7 @@ namespace NationalInstruments.RFmx.NRGrpc.Internal
                 SelectorString = selectorString,
                 AttributeId = (NiRFmxNRAttribute)attributeID
             });
-            // The cast keeps only the low 8 bits of the server value (in an unchecked context).
-            // 200 comes back as -56, and 300 comes back as 44.
-            attrVal = (sbyte)response.AttrVal;
+            attrVal = response.AttrVal;
             return response.Status;
         }
 
@@ -78,14 +76,14 @@ namespace NationalInstruments.RFmx.NRGrpc.Internal
             return response.Status;
         }
 
-        internal static int SetAttributeU32(RFmxInstrMXGrpcSessionInfo sessionInfo, string selectorString, int attributeID, sbyte attrVal)
+        internal static int SetAttributeU32(RFmxInstrMXGrpcSessionInfo sessionInfo, string selectorString, int attributeID, uint attrVal)
         {
             SetAttributeU32Response response = sessionInfo.GrpcConnection.GetClient<NiRFmxNR.NiRFmxNRClient>().SetAttributeU32(new SetAttributeU32Request()
             {
                 Instrument = sessionInfo.Session,
                 SelectorString = selectorString,
                 AttributeId = (NiRFmxNRAttribute)attributeID,
-                AttrVal = (uint)attrVal
+                AttrVal = attrVal
             });
             return response.Status;
         }
