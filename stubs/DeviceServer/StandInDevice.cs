@@ -173,11 +173,13 @@ namespace DeviceServer
         /// <summary>
         /// Fills the response from the analysed waveform: x0 and dx as sent, every array with the
         /// analysed values (complex arrays with the IQ samples), actual_array_size with their count,
-        /// and every other number with the values in turn, in field order.
+        /// and every other number with the values in turn, in field order. The n-th array of a
+        /// response starts from the n-th value and wraps round, so parallel arrays differ.
         /// </summary>
         private static int PlayBack(SessionState session, IMessage response)
         {
             int next = 0;
+            int arrays = 0;
             foreach (FieldDescriptor field in response.Descriptor.Fields.InFieldNumberOrder().Where(field => field.Name != "status"))
             {
                 if (field.Name == "x0" || field.Name == "dx")
@@ -191,12 +193,12 @@ namespace DeviceServer
                 else if (field.IsRepeated)
                 {
                     IList list = (IList)field.Accessor.GetValue(response);
-                    IEnumerable values = field.FieldType == FieldType.Message
-                        ? session.Iq.Select(sample => sample.Clone())
-                        : session.Values.Select(value => Number(field, value));
-                    foreach (object value in values)
+                    int count = field.FieldType == FieldType.Message ? session.Iq.Count : session.Values.Count;
+                    int start = arrays++;
+                    for (int i = 0; i < count; i++)
                     {
-                        list.Add(value);
+                        int k = (start + i) % count;
+                        list.Add(field.FieldType == FieldType.Message ? session.Iq[k].Clone() : Number(field, session.Values[k]));
                     }
                 }
                 else if (session.Values.Count > 0)
